@@ -113,7 +113,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                         }
                         var fileName = DESFileClass.Encrypt(Path.GetFileName(filePaths[i]));
                         var header = new Header(fileName, filelength);
-                        header.WriteTo(fsw, false);
+                        header.WriteTo(fsw, true);
                         Encipher.Encrypt(fsr, fsw);
                     }
                     if (strFileName != "")
@@ -185,7 +185,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                             }
                             var fileName = DESFileClass.Encrypt(Path.GetFileName(filePaths[i]));
                             var header = new Header(fileName, filelength);
-                            header.WriteTo(fsw, false);
+                            header.WriteTo(fsw, true);
                             Encipher.Encrypt(fsr, fsw);
                         }
                     }
