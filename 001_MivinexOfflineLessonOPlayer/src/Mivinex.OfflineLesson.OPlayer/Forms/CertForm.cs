@@ -35,7 +35,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Forms
 
                 var certFile = Certificate.strCertFile;
                 var systemFile = Certificate.strSystemFile;
-                Certificate.GetCertInfo(out strMachine, out strLesson, out dateCreate, out dateBegin, out dateEnd, out bCertBlock);
+                Certificate.GetCertInfo(ref strLesson, ref strMachine, ref dateCreate, ref dateBegin, ref dateEnd, ref bCertBlock);
                 var fileDialog = new OpenFileDialog { Filter = @"cert文件（*.cert)|*.cert|ert文件 (*.ert)|*.ert", Multiselect = true };
                 if (fileDialog.ShowDialog() != DialogResult.OK)
                 {
