@@ -33,18 +33,11 @@ namespace Mivinex.OfflineLesson.CtrLib.Viewer
     }
 
     /// <summary>
-    /// PDF 讲义浏览器：由 poppler 的 pdftoppm 把每页转成图片，在滚动面板里显示
+    /// PDF 讲义浏览器：由 poppler 的 pdftocairo 把每页转成带透明通道的图片（libgdiplus 画不出 24 位图），在滚动面板里显示
     /// </summary>
     public class PdfViewer : UserControl
     {
-        private readonly FlowLayoutPanel _pagesPanel = new FlowLayoutPanel
-        {
-            Dock = DockStyle.Fill,
-            AutoScroll = true,
-            FlowDirection = FlowDirection.TopDown,
-            WrapContents = false,
-            BackColor = Color.Gray
-        };
+        private readonly Panel _pagesPanel = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = Color.Gray };
 
         public PdfViewer()
         {
@@ -57,7 +50,7 @@ namespace Mivinex.OfflineLesson.CtrLib.Viewer
         public void LoadFile(string path)
         {
             string prefix = TempFilePath.TempFileDirectory + TempFilePath.Spechars + "pdf" + Rand.StrChar(4) + Rand.Str(5);
-            var startInfo = new ProcessStartInfo("pdftoppm", string.Format("-r 96 -png \"{0}\" \"{1}\"", path, prefix))
+            var startInfo = new ProcessStartInfo("pdftocairo", string.Format("-png -transp -r 96 \"{0}\" \"{1}\"", path, prefix))
             {
                 UseShellExecute = false,
                 RedirectStandardError = true,
@@ -84,10 +77,12 @@ namespace Mivinex.OfflineLesson.CtrLib.Viewer
                 page.Dispose();
             }
             this._pagesPanel.Controls.Clear();
+            int top = 0;
             foreach (string page in pages)
             {
                 var image = Image.FromStream(new MemoryStream(File.ReadAllBytes(page)));
-                this._pagesPanel.Controls.Add(new PictureBox { Image = image, SizeMode = PictureBoxSizeMode.AutoSize });
+                this._pagesPanel.Controls.Add(new PictureBox { Image = image, BackColor = Color.White, Bounds = new Rectangle(0, top, image.Width, image.Height) });
+                top += image.Height + 4;
             }
         }
     }
