@@ -24,6 +24,7 @@ namespace OfflineLesson.Tests
 
         public PlayerTests()
         {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
             Ui.Messages.Clear();
             Ui.OnDialog = f => { if (!_dialogs.Contains(f.GetType().Name)) _dialogs.Add(f.GetType().Name); };
             _form = new PlayForm { Size = new Size(1260, 780) };
