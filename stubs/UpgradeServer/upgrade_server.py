@@ -5,6 +5,7 @@
 # 用法：python3 upgrade_server.py --latest 6.2.0 --file 安装文件 [--port 8765]
 import argparse
 import os
+import shutil
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlparse, parse_qs
 
@@ -25,8 +26,12 @@ class Handler(BaseHTTPRequestHandler):
                       ('<?xml version="1.0" encoding="utf-8"?>\n<update><flag>%s</flag><url>%s</url></update>\n'
                        % (str(flag).lower(), link)).encode('utf-8'))
         elif url.path == '/download/' + name and os.path.isfile(args.file):
+            self.send_response(200)
+            self.send_header('Content-Type', 'application/octet-stream')
+            self.send_header('Content-Length', str(os.path.getsize(args.file)))
+            self.end_headers()
             with open(args.file, 'rb') as f:
-                self.send(200, 'application/octet-stream', f.read())
+                shutil.copyfileobj(f, self.wfile)
         else:
             self.send(404, 'text/plain', b'not found')
 

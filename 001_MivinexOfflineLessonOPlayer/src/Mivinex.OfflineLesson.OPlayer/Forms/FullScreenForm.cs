@@ -13,6 +13,13 @@ namespace Mivinex.OfflineLesson.OPlayer.Forms
             this.InitializeComponent();
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // 没有窗口管理器时最大化不起作用，直接铺满屏幕
+            this.Bounds = Screen.FromControl(this).Bounds;
+        }
+
         private void FullScreenFormKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
