@@ -18,7 +18,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Forms
 
         private void TimerCloseTick(object sender, EventArgs e)
         {
-            this.timerClose.Stop();
+            // 更新窗体等对话框还开着时关闭不会生效，下次计时再关
             this.Close();
         }
 
