@@ -61,9 +61,9 @@ namespace OfflineLesson.Tests
             Assert.True(Ui.Pump(() => Player.State == VlcPlayerControlState.Playing && Player.Position > 0.05));
         }
 
-        private string Flag()
+        private int Flag()
         {
-            return Ui.Get<int>(_form, "_currentFlag").ToString();
+            return Ui.Get<int>(_form, "_currentFlag");
         }
 
         [Fact]
@@ -86,10 +86,10 @@ namespace OfflineLesson.Tests
         public void MenuDialogsOpenAndAnswer()
         {
             string code = null;
+            var answered = new HashSet<Form>();
             Ui.OnDialog = f =>
             {
-                if (_dialogs.Contains(f.GetType().Name + f.GetHashCode())) return;
-                _dialogs.Add(f.GetType().Name + f.GetHashCode());
+                if (!answered.Add(f)) return;
                 _dialogs.Add(f.GetType().Name);
                 f.BeginInvoke((MethodInvoker)(() =>
                 {
@@ -142,7 +142,7 @@ namespace OfflineLesson.Tests
             var remaining = Ui.Get<LabelX>(_form, "uxLabelProcessPlay");
             string before = remaining.Text;
             Assert.True(Ui.Pump(() => remaining.Text != before && Ui.Get<ProgressBarX>(_form, "uxProgressBarPlay").Value > 10));
-            Assert.True(Ui.Pump(() => Ui.Get<AdvTree>(_form, "uxAdvTreeTimeline").SelectedIndex == 1 && Flag() == "1"));
+            Assert.True(Ui.Pump(() => Ui.Get<AdvTree>(_form, "uxAdvTreeTimeline").SelectedIndex == 1 && Flag() == 1));
 
             Menu("关闭").PerformClick();
             Assert.Equal(VlcPlayerControlState.Stopped, Player.State);
@@ -156,17 +156,17 @@ namespace OfflineLesson.Tests
             Ui.Get<ButtonX>(_form, "buttonX3").PerformClick();
             Assert.Equal("已经是最前面一节", Ui.Messages.Single());
             Ui.Get<ButtonX>(_form, "buttonX4").PerformClick();
-            Assert.True(Ui.Pump(() => Flag() == "1"));
+            Assert.True(Ui.Pump(() => Flag() == 1));
             Ui.Get<ButtonX>(_form, "buttonX4").PerformClick();
-            Assert.True(Ui.Pump(() => Flag() == "2"));
+            Assert.True(Ui.Pump(() => Flag() == 2));
             Ui.Get<ButtonX>(_form, "buttonX4").PerformClick();
             Assert.Equal("已经是最后一节", Ui.Messages.Last());
             Ui.Get<ButtonX>(_form, "buttonX3").PerformClick();
-            Assert.True(Ui.Pump(() => Flag() == "1"));
+            Assert.True(Ui.Pump(() => Flag() == 1));
 
             var tree = Ui.Get<AdvTree>(_form, "uxAdvTreeTimeline");
             Ui.Call(_form, "UxAdvTreeTimelineNodeDoubleClick", tree, new TreeNodeMouseEventArgs(tree.Nodes[0]));
-            Assert.True(Ui.Pump(() => Flag() == "0" && Player.Time.TotalSeconds < 1.5));
+            Assert.True(Ui.Pump(() => Flag() == 0 && Player.Time.TotalSeconds < 1.5));
             var bar = Ui.Get<ProgressBarX>(_form, "uxProgressBarPlay");
             Ui.Call(bar, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, 2, 0));
             Assert.True(Ui.Pump(() => Player.Time.TotalSeconds >= 2.9));
