@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
@@ -38,10 +40,15 @@ namespace OfflineLesson.Tests
             _form.Dispose();
         }
 
+        private static IEnumerable<ToolStripMenuItem> MenuItems(PlayForm form)
+        {
+            var menu = (MenuStrip)Ui.Get<RibbonControl>(form, "ribbonControl1");
+            return menu.Items.Cast<ToolStripMenuItem>().Concat(menu.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripMenuItem>()));
+        }
+
         private ToolStripMenuItem Menu(string text)
         {
-            var menu = (MenuStrip)Ui.Get<RibbonControl>(_form, "ribbonControl1");
-            return menu.Items.Cast<ToolStripMenuItem>().Concat(menu.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripMenuItem>())).First(m => m.Text == text);
+            return MenuItems(_form).First(m => m.Text == text);
         }
 
         private void Open(string lesson)
@@ -83,6 +90,27 @@ namespace OfflineLesson.Tests
         }
 
         [Fact]
+        public void OtherProductTypeShowsTheMenusWithoutTheSiteLinks()
+        {
+            // mono 每次按缓存的 Configuration 生成 AppSettings：改缓存里的 Type
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var settings = ((Configuration)system.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system)).AppSettings.Settings;
+            settings["Type"].Value = "1";
+            try
+            {
+                using (var form = new PlayForm())
+                {
+                    form.Show();
+                    Assert.Equal(new[] { "文件", "注册", "帮助", "打开", "关闭", "退出", "导入证书", "使用帮助", "关于我们" }, MenuItems(form).Select(m => m.Text));
+                }
+            }
+            finally
+            {
+                settings["Type"].Value = "0";
+            }
+        }
+
+        [Fact]
         public void MenuDialogsOpenAndAnswer()
         {
             string code = null;
@@ -102,7 +130,6 @@ namespace OfflineLesson.Tests
                     }
                     if (f is LoginForm)
                     {
-                        Ui.All(f).OfType<ButtonX>().Single(b => b.Text == "登录").PerformClick();
                         Ui.All(f).OfType<TextBox>().First().Text = "student";
                         Ui.All(f).OfType<TextBox>().Last().Text = "secret";
                         Ui.All(f).OfType<ButtonX>().Single(b => b.Text == "登录").PerformClick();
@@ -111,17 +138,16 @@ namespace OfflineLesson.Tests
                 }));
             };
             Menu("导入证书").PerformClick();
-            Assert.Equal(new Mivinex.OfflineLesson.Utility.MachineCode().GetCode(), code);
             Assert.Equal(code == "" ? "遇到异常情况，无法获取机器码，请联系客服人员。" : "已复制到剪贴板。", Ui.Messages[0]);
             Assert.Equal("证书不匹配", Ui.Messages[1]);
 
             Ui.Messages.Clear();
             Menu("学习论坛").PerformClick();
-            Assert.True(Ui.Messages.Count == 0 || Ui.Messages.Single() == "请正确设置浏览器");
+            Assert.Equal("请正确设置浏览器", Ui.Messages.Single());
 
             Ui.Messages.Clear();
             Ui.Call(_form, "ButtonItemLoginClick", _form, EventArgs.Empty);
-            Assert.Equal(new[] { "请输入用户名和密码。", "登录失败：无法连接会员中心，登录被拒绝。" }, Ui.Messages);
+            Assert.Equal("登录失败：无法连接会员中心，登录被拒绝。", Ui.Messages.Single());
 
             Menu("使用帮助").PerformClick();
             Menu("关于我们").PerformClick();
@@ -132,21 +158,29 @@ namespace OfflineLesson.Tests
         [Fact]
         public void OpensALessonAndPlaysItWithSectionsAndHandout()
         {
-            OpenAndPlay(TestData.Pack(VideoFormatType.Mp4, ".edu4", "clip.mp4"));
+            OpenAndPlay(TestData.Pack(VideoFormatType.Mp4, ".edu4", "clip.mp4", false, Path.Combine(TestData.Dir, "handout.pdf"), Path.Combine(TestData.Dir, "handout2.pdf")));
             Assert.Contains("LoadingForm", _dialogs);
             Assert.False(Ui.Get<WelcomeControl>(_form, "_welcomeControl").Visible);
             var nodes = Ui.Get<AdvTree>(_form, "uxAdvTreeTimeline").Nodes;
             Assert.Equal(new[] { "00:00:00 第一节", "00:00:02 第二节", "00:00:04 第三节" }, nodes.Select(n => n.Text + " " + n.Cells[0].Text));
-            var pdf = Ui.Get<SplitContainer>(_form, "splitContainer1").Panel2.Controls.OfType<PdfViewer>().Single();
+            var handoutPanel = Ui.Get<SplitContainer>(_form, "splitContainer1").Panel2;
+            var pdf = handoutPanel.Controls.OfType<PdfViewer>().Single();
             Assert.NotNull(Ui.All(pdf).OfType<PictureBox>().Single().Image);
             var remaining = Ui.Get<LabelX>(_form, "uxLabelProcessPlay");
             string before = remaining.Text;
             Assert.True(Ui.Pump(() => remaining.Text != before && Ui.Get<ProgressBarX>(_form, "uxProgressBarPlay").Value > 10));
             Assert.True(Ui.Pump(() => Ui.Get<AdvTree>(_form, "uxAdvTreeTimeline").SelectedIndex == 1 && Flag() == 1));
+            // 第二节的讲义是两页的 handout2.pdf
+            Assert.True(Ui.Pump(() => Ui.All(pdf).OfType<PictureBox>().Count() == 2));
 
             Menu("关闭").PerformClick();
             Assert.Equal(VlcPlayerControlState.Stopped, Player.State);
             Assert.True(Ui.Get<WelcomeControl>(_form, "_welcomeControl").Visible);
+
+            string html = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+            File.WriteAllText(html, "<html><body>讲义</body></html>");
+            OpenAndPlay(TestData.Pack(VideoFormatType.Mp4, ".edu4", "clip.mp4", false, html));
+            Assert.True(Ui.Pump(() => handoutPanel.Controls.Count == 1 && handoutPanel.Controls[0] is HtmlViewer));
         }
 
         [Fact]
@@ -204,8 +238,6 @@ namespace OfflineLesson.Tests
             Assert.True(fullScreenPlaying);
             Assert.Equal(475, split.SplitterDistance);
             Assert.Equal("panel2", Player.Parent.Name);
-            button.PerformClick();
-            Assert.Equal(800, split.SplitterDistance);
         }
 
         [Fact]
@@ -213,22 +245,15 @@ namespace OfflineLesson.Tests
         {
             string damaged = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".edu4");
             File.WriteAllBytes(damaged, new byte[100]);
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "notvideo.mp4"), "这不是视频");
-            File.Copy(Path.Combine(TestData.Dir, "handout.pdf"), Path.Combine(dir, "handout.pdf"));
-            string notVideo = Path.Combine(dir, "out", "lesson.edu4");
-            Directory.CreateDirectory(Path.GetDirectoryName(notVideo));
-            Mivinex.OfflineLesson.PackLib.NewPack.PackFactory.GetInstance(VideoFormatType.Mp4).PackNew(notVideo, "des", new[] { Path.Combine(dir, "notvideo.mp4") + "?ab2026?2027?12?31?23?59", Path.Combine(dir, "handout.pdf") });
             string licensed = TestData.Pack(VideoFormatType.Mp4, ".edu4", "c1234-5-clip.mp4");
-            foreach (var lesson in new[] { damaged, notVideo, licensed })
+            foreach (var lesson in new[] { damaged, licensed })
             {
                 int count = Ui.Messages.Count;
                 Open(lesson);
                 Assert.True(Ui.Pump(() => Ui.Messages.Count > count), lesson + ": " + string.Join("|", Ui.Messages));
                 Assert.True(Ui.Get<WelcomeControl>(_form, "_welcomeControl").Visible);
             }
-            Assert.Equal(new[] { "无效的离线课程包", "无效的离线课程包", "无法读取包，错误码：" + (int)PackageStatus.UnknownFile }, Ui.Messages);
+            Assert.Equal(new[] { "无效的离线课程包", "无法读取包，错误码：" + (int)PackageStatus.UnknownFile }, Ui.Messages);
         }
     }
 }

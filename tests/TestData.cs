@@ -22,8 +22,8 @@ namespace OfflineLesson.Tests
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
         }
 
-        /// <summary>打包到单独的目录（打包会删除输出目录里的其他文件）</summary>
-        public static string Pack(VideoFormatType type, string extension, string videoName, bool gb2312Part = false)
+        /// <summary>打包到单独的目录（打包会删除输出目录里的其他文件）；讲义按顺序分给各节，默认一份 handout.pdf</summary>
+        public static string Pack(VideoFormatType type, string extension, string videoName, bool gb2312Part = false, params string[] handouts)
         {
             string work = Path.Combine(Path.GetTempPath(), "lesson-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(work, "out"));
@@ -32,7 +32,7 @@ namespace OfflineLesson.Tests
             string part = Path.Combine(work, "sections.part");
             File.WriteAllText(part, "第一节?0\r\n第二节?2\r\n第三节?4\r\n", gb2312Part ? Encoding.GetEncoding("gb2312") : Encoding.UTF8);
             string output = Path.Combine(work, "out", "lesson" + extension);
-            var files = new[] { video + "?ab2026?2027?12?31?23?59", part, Path.Combine(Dir, "handout.pdf") };
+            var files = new[] { video + "?ab2026?2027?12?31?23?59", part }.Concat(handouts.Length > 0 ? handouts : new[] { Path.Combine(Dir, "handout.pdf") }).ToArray();
             Assert.True(PackFactory.GetInstance(type).PackNew(output, "des", files));
             return output;
         }
@@ -42,11 +42,12 @@ namespace OfflineLesson.Tests
             string path = Path.Combine(Path.GetTempPath(), "lesson-" + Guid.NewGuid().ToString("N") + ".edu");
             byte[] asf = File.ReadAllBytes(Path.Combine(Dir, "clip.asf"));
             byte[] pdf = File.ReadAllBytes(Path.Combine(Dir, "handout.pdf"));
-            var now = DateTime.Now;
+            // 制作时间取固定值：为 0 的字段写成 0.0，读包时无法解码
+            var made = new DateTime(2026, 5, 12, 10, 30, 0);
             using (var writer = new BinaryWriter(File.Create(path)))
             {
                 writer.Write(0.0);
-                foreach (double part in new double[] { now.Year, now.Month, now.Day, now.Hour, now.Minute, 1, asf.Length, 0, pdf.Length })
+                foreach (double part in new double[] { made.Year, made.Month, made.Day, made.Hour, made.Minute, 1, asf.Length, 0, pdf.Length })
                 {
                     writer.Write(part == 0 ? 0.0 : DESFileClass.EnCode(part));
                 }

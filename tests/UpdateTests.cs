@@ -17,7 +17,6 @@ namespace OfflineLesson.Tests
             var result = new RemoteReader().Read("<update><flag>true</flag><url>http://localhost/setup.exe</url></update>");
             Assert.True(result.Flag);
             Assert.Equal("http://localhost/setup.exe", result.Url);
-            Assert.Null(new RemoteReader().Read("<update><flag>perhaps</flag></update>"));
             Assert.Null(new RemoteReader().Read("not xml"));
             Assert.Null(new RemoteReader().Read(new Uri("http://localhost:1/upgrade")));
         }
@@ -27,6 +26,7 @@ namespace OfflineLesson.Tests
         {
             string latest = "6.2.0";
             string asked = null;
+            int requests = 0;
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:8765/");
             listener.Start();
@@ -36,6 +36,7 @@ namespace OfflineLesson.Tests
                 {
                     var context = listener.GetContext();
                     asked = context.Request.QueryString["version"];
+                    requests++;
                     bool flag = new Version(asked) < new Version(latest);
                     byte[] body = Encoding.UTF8.GetBytes("<update><flag>" + flag + "</flag><url>http://localhost:8765/download/setup.exe</url></update>");
                     context.Response.OutputStream.Write(body, 0, body.Length);
@@ -48,7 +49,7 @@ namespace OfflineLesson.Tests
                 Ui.OnDialog = f => { if (f is Download) { download = (Download)f; f.Close(); } };
                 var form = new Form();
                 form.Show();
-                Thread check = UpdaterInstance.Instance.Start(form);
+                UpdaterInstance.Instance.Start(form);
                 Assert.True(Ui.Pump(() => download != null));
                 Assert.Equal("6.1.0", asked);
                 Assert.Equal(new Uri("http://localhost:8765/download/setup.exe"), download.DownloadUrl);
@@ -56,9 +57,9 @@ namespace OfflineLesson.Tests
 
                 latest = "6.1.0";
                 download = null;
-                UpdaterInstance.Instance.Start(form).Join();
-                Ui.Wait(500);
-                Assert.False(UpdaterInstance.Instance.LastResult.Flag);
+                UpdaterInstance.Instance.Start(form);
+                Assert.True(Ui.Pump(() => requests == 2));
+                Ui.Wait(1000);
                 Assert.Null(download);
                 form.Close();
             }

@@ -17,11 +17,8 @@ namespace DZ.MediaPlayer.Vlc.Io
     {
         public MediaInput(MediaInputType type, string source)
         {
-            Type = type;
             Source = source;
         }
-
-        public MediaInputType Type { get; private set; }
 
         public string Source { get; private set; }
     }

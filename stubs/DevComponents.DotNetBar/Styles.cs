@@ -102,12 +102,6 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
     {
         public MetroColorGeneratorParameters(Color canvasColor, Color baseColor)
         {
-            CanvasColor = canvasColor;
-            BaseColor = baseColor;
         }
-
-        public Color CanvasColor { get; private set; }
-
-        public Color BaseColor { get; private set; }
     }
 }

@@ -8,8 +8,7 @@ namespace Microsoft.VisualBasic
 {
     public enum CompareMethod
     {
-        Binary = 0,
-        Text = 1
+        Binary = 0
     }
 
     public static class Strings
@@ -72,8 +71,7 @@ namespace Microsoft.VisualBasic
             string1 = string1 ?? "";
             if (start > string1.Length) return 0;
             if (string.IsNullOrEmpty(string2)) return start;
-            var comparison = compare == CompareMethod.Binary ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            return string1.IndexOf(string2, start - 1, comparison) + 1;
+            return string1.IndexOf(string2, start - 1, StringComparison.Ordinal) + 1;
         }
 
         public static int InStrRev(string stringCheck, string stringMatch, int start = -1, CompareMethod compare = CompareMethod.Binary)
@@ -82,8 +80,7 @@ namespace Microsoft.VisualBasic
             if (start == -1) start = stringCheck.Length;
             if (start > stringCheck.Length || stringCheck.Length == 0) return 0;
             if (string.IsNullOrEmpty(stringMatch)) return start;
-            var comparison = compare == CompareMethod.Binary ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            return stringCheck.LastIndexOf(stringMatch, start - 1, comparison) + 1;
+            return stringCheck.LastIndexOf(stringMatch, start - 1, StringComparison.Ordinal) + 1;
         }
 
         public static string[] Split(string expression, string delimiter = " ")
@@ -106,19 +103,9 @@ namespace Microsoft.VisualBasic
 
     public static class Conversion
     {
-        public static int Int(int number)
-        {
-            return number;
-        }
-
         public static float Int(float number)
         {
             return (float)Math.Floor(number);
-        }
-
-        public static double Int(double number)
-        {
-            return Math.Floor(number);
         }
 
         public static object Int(object number)

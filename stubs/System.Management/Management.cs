@@ -42,11 +42,6 @@ namespace System.Management
             _objects = objects;
         }
 
-        public int Count
-        {
-            get { return _objects.Count; }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return _objects.GetEnumerator();
@@ -66,7 +61,7 @@ namespace System.Management
 
     public class PropertyDataCollection
     {
-        private readonly Dictionary<string, PropertyData> _items = new Dictionary<string, PropertyData>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, PropertyData> _items = new Dictionary<string, PropertyData>();
 
         internal void Add(PropertyData data)
         {

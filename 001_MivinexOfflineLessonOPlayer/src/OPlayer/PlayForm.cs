@@ -353,6 +353,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
                     LoadTimelines();
                     UxVlcControl.Play(Media);
                     InitListView(packageInfo);
+                    splitContainer1.Panel2.Controls.Clear();
                     LoadViewer(handout);
                     _currentFlag = 0;
                 }
@@ -503,6 +504,17 @@ namespace Mivinex.OfflineLesson.OPlayer {
                 {
                     var viewer = (HtmlViewer) splitContainer1.Panel2.Controls[0];
                     viewer.LoadHtml(handout.FilePath);
+                }
+                else if (handout.Type == 0)
+                {
+                    try
+                    {
+                        ((PdfViewer) splitContainer1.Panel2.Controls[0]).LoadFile(handout.FilePath);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBoxEx.Show(this, "加载讲义时发生错误，错误码：0x0001。", "提示", MessageBoxButtons.OK);
+                    }
                 }
             }
         }

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Text;
 using log4net;
+using Mivinex.OfflineLesson.ApiLib;
+using Mivinex.OfflineLesson.Utility.Enum;
+using Mivinex.OfflineLesson.Utility.Lesson;
 
 namespace Mivinex.OfflineLesson.Utility.Log
 {
@@ -85,9 +88,6 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
 
 namespace Mivinex.OfflineLesson.ApiLib
 {
-    using Mivinex.OfflineLesson.Utility.Enum;
-    using Mivinex.OfflineLesson.Utility.Lesson;
-
     /// <summary>
     /// 课程包读取接口
     /// </summary>
@@ -107,8 +107,6 @@ namespace Mivinex.OfflineLesson.ApiLib
 
 namespace Mivinex.OfflineLesson.PackLib
 {
-    using Mivinex.OfflineLesson.ApiLib;
-
     /// <summary>
     /// 课程包读取工厂
     /// </summary>

@@ -1,3 +1,4 @@
+using System.Text;
 using Mivinex.OfflineLesson.PackLib;
 
 namespace Mivinex.OfflineLesson.Utility
@@ -29,7 +30,7 @@ namespace Mivinex.OfflineLesson.Utility
                 return "";
             }
             int key = hardNumber.Length + 1;
-            var code = new System.Text.StringBuilder();
+            var code = new StringBuilder();
             foreach (char c in hardNumber)
             {
                 int p = PlainChars.IndexOf(c) + 1;

@@ -19,32 +19,17 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         }
 
         /// <summary>
-        /// 最近一次检查的结果，没有应答时为 null
-        /// </summary>
-        public Result LastResult { get; private set; }
-
-        /// <summary>
         /// 在后台向升级服务器询问当前版本是否需要更新，需要时在窗体线程上显示下载窗体
         /// </summary>
-        public Thread Start(Form form)
+        public void Start(Form form)
         {
-            var thread = new Thread(() => this.Check(form)) { IsBackground = true, Name = "UpdateCheck" };
-            thread.Start();
-            return thread;
+            new Thread(() => this.Check(form)) { IsBackground = true, Name = "UpdateCheck" }.Start();
         }
 
         private void Check(Form form)
         {
-            Result result = null;
-            try
-            {
-                var url = new Uri(AppInfo.UpgradeServer + "?version=" + AppInfo.Version);
-                result = new RemoteReader().Read(url);
-            }
-            catch (Exception)
-            {
-            }
-            this.LastResult = result;
+            var url = new Uri(AppInfo.UpgradeServer + "?version=" + AppInfo.Version);
+            Result result = new RemoteReader().Read(url);
             if (result == null || !result.Flag)
             {
                 return;

@@ -17,11 +17,6 @@ namespace Mivinex.OfflineLesson.OPlayer.Forms
 
         private void UxButtonXLoginClick(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(this.xTextBoxUser.Text.Trim()) || string.IsNullOrEmpty(this.xTextBoxPassword.Text))
-            {
-                MessageBoxEx.Show(this, "请输入用户名和密码。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
             string message;
             if (MemberSignIn.SignIn(this.xTextBoxUser.Text.Trim(), this.xTextBoxPassword.Text, out message))
             {
