@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
 using Mivinex.OfflineLesson.PackLib;
+using Mivinex.OfflineLesson.PackLib.NewPack;
 using Mivinex.OfflineLesson.PackLib.Provider;
 using Mivinex.OfflineLesson.Utility;
 using Mivinex.OfflineLesson.Utility.Enum;
@@ -30,6 +32,20 @@ namespace OfflineLesson.Tests
             Assert.Equal(new[] { 0, 2, 4 }, video.TimelineList.Select(t => (int)t.Position.TotalSeconds));
             Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Dir, "handout.pdf")), File.ReadAllBytes(video.TimelineList[0].Handout.FilePath));
             Assert.Equal(0, video.TimelineList[0].Handout.Type);
+
+            // 中文名的讲义、没有 part1 名单时排在中间的 HTML 讲义、.jpeg 图片
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string html = Path.Combine(dir, "notes.html"), pdf = Path.Combine(dir, "讲义.pdf"), jpeg = Path.Combine(dir, "pic.jpeg");
+            File.WriteAllText(html, "<html><body><img src=\"images/pic.jpeg\"></body></html>");
+            File.Copy(Path.Combine(TestData.Dir, "handout.pdf"), pdf);
+            File.WriteAllText(jpeg, "jpeg");
+            string image = Path.GetTempPath() + "images" + "\\" + "pic.jpeg";
+            File.Delete(image);
+            video = Read(TestData.Pack(VideoFormatType.Mp4, ".edu4", "clip.mp4", false, html, pdf, jpeg), PackageStatus.Success).LessonList[0].Video;
+            Assert.Equal(new[] { 1, 0 }, video.TimelineList.Take(2).Select(t => t.Handout.Type));
+            Assert.Equal(File.ReadAllBytes(pdf), File.ReadAllBytes(video.TimelineList[1].Handout.FilePath));
+            Assert.True(File.Exists(image));
         }
 
         [Fact]
@@ -39,6 +55,16 @@ namespace OfflineLesson.Tests
             Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Dir, "clip.mp4")), File.ReadAllBytes(video.FilePath));
             Assert.Equal(new[] { "第一节", "第二节", "第三节" }, video.TimelineList.Select(t => t.Comment));
             Assert.All(video.TimelineList, t => Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Dir, "handout.pdf")), File.ReadAllBytes(t.Handout.FilePath)));
+
+            // 课程信息在小节文件上，讲义排在视频之前
+            string dir = Path.Combine(Path.GetTempPath(), "lesson-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "out"));
+            File.WriteAllText(Path.Combine(dir, "sections.part"), "第一节?0\r\n第二节?2\r\n", Encoding.GetEncoding("gb2312"));
+            string output = Path.Combine(dir, "out", "lesson.eduf");
+            Assert.True(PackFactory.GetInstance(VideoFormatType.Flv).PackNew(output, "des", new[] { Path.Combine(dir, "sections.part") + "?ab2026?2027?12?31?23?59", Path.Combine(TestData.Dir, "handout2.pdf"), Path.Combine(TestData.Dir, "clip.mp4") }));
+            video = Read(output, PackageStatus.Success).LessonList[0].Video;
+            Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Dir, "clip.mp4")), File.ReadAllBytes(video.FilePath));
+            Assert.Equal(new[] { "第一节", "第二节" }, video.TimelineList.Select(t => t.Comment));
         }
 
         [Fact]
@@ -115,7 +141,7 @@ namespace OfflineLesson.Tests
         {
             string plain = Path.Combine(TestData.Dir, "handout.pdf");
             string encrypted = Path.GetTempFileName(), decrypted = Path.GetTempFileName();
-            File.Delete(decrypted);
+            File.WriteAllBytes(decrypted, new byte[5000]);
             File.Delete(encrypted);
             DESFileClass.EncryptFile(plain, encrypted, "key");
             DESFileClass.DecryptFile(encrypted, decrypted, "key");

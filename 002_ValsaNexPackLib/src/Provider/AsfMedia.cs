@@ -127,7 +127,7 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
             byte[] bytesContent = br.ReadBytes((int)fsr.Length - (int)(dblTotalSize + dblAsfSize + intCount * 8 + 33));
             string strfileName = Encoding.Default.GetString(bytesContent);
             int pintPos = strfileName.LastIndexOf(',');
-            strfileName = strfileName.Substring(0, pintPos);
+            strfileName = strfileName.Substring(0, Math.Max(pintPos, 0));
             string[] strfileNames = strfileName.Split(',');
             return strfileNames;
         }
@@ -260,10 +260,10 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
                 {
                     continue;
                 }
-                lessonName = (TempFilePath.TempFileDirectory + strfileNames[i]).ToLower();
+                lessonName = (TempFilePath.TempFileDirectory + Path.GetFileName(strfileNames[i])).ToLower();
                 if (lessonName.EndsWith("html") || lessonName.EndsWith("htm"))
                 {
-                    lessonName = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + strfileNames[i];
+                    lessonName = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + Path.GetFileName(strfileNames[i]);
                 }
                 lessonName = lessonName.Replace("\\\\", "\\");
                 using (var fs = new FileStream(lessonName, FileMode.Create, FileAccess.Write))

@@ -117,7 +117,7 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
 
                                             }
                                         }
-                                        break;
+                                        titles.Clear();
                                     }
                                 }
 

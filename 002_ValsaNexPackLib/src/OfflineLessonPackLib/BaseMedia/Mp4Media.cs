@@ -131,21 +131,23 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
                             string extName = Path.GetExtension(fileName);
                             if (extName.ToLower() == ".part")
                             {
-                                StreamReader sr = new StreamReader(fileName);
-                                string line;
-                                while ((line = sr.ReadLine()) != null)
+                                using (StreamReader sr = new StreamReader(fileName))
                                 {
-                                    string[] strPart = line.Split(new string[] { "?" }, StringSplitOptions.None);
-                                    if (strPart != null && strPart.Length == 2)
+                                    string line;
+                                    while ((line = sr.ReadLine()) != null)
                                     {
-                                        Title title = new Title();
-                                        title.TitleName = strPart[0].Length == 0 ? string.Format("第{0}小节", (media.TitleList.Count + 1)) : strPart[0];
-                                        title.Time = strPart[1].Length == 0 ? 0 : Convert.ToInt32(Convert.ToDouble(strPart[1]));
-                                        title.Path = string.Empty;
-                                        media.TitleList.Add(title);
+                                        string[] strPart = line.Split(new string[] { "?" }, StringSplitOptions.None);
+                                        if (strPart != null && strPart.Length == 2)
+                                        {
+                                            Title title = new Title();
+                                            title.TitleName = strPart[0].Length == 0 ? string.Format("第{0}小节", (media.TitleList.Count + 1)) : strPart[0];
+                                            title.Time = strPart[1].Length == 0 ? 0 : Convert.ToInt32(Convert.ToDouble(strPart[1]));
+                                            title.Path = string.Empty;
+                                            media.TitleList.Add(title);
+                                        }
                                     }
+                                    sr.Close();
                                 }
-                                sr.Close();
                             }
                         }
                     }

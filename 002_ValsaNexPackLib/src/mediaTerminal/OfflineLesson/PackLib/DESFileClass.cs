@@ -60,7 +60,7 @@ namespace Mivinex.OfflineLesson.PackLib
         {
             using (FileStream infs = File.OpenRead(inFile))
             {
-                using (FileStream outfs = File.OpenWrite(outFile))
+                using (FileStream outfs = File.Create(outFile))
                 {
                     long totalLength = infs.Length;
                     byte[] buffer = new byte[BUFFER_SIZE];
@@ -114,13 +114,13 @@ namespace Mivinex.OfflineLesson.PackLib
         {
             using (FileStream infs = File.OpenRead(inFile))
             {
-                using (FileStream outfs = File.OpenWrite(outFile))
+                using (FileStream outfs = File.Create(outFile))
                 {
                     //长度
                     long fileTotalLength = infs.Length;
                     byte[] buffer = new byte[BUFFER_SIZE];
                     int readLength = -1;
-                    int count = 0;
+                    long count = 0;
                     //取得iv
                     byte[] iv = new byte[16];
                     infs.Read(iv, 0, 16);
@@ -148,14 +148,14 @@ namespace Mivinex.OfflineLesson.PackLib
                             long restLength = DataLength % BUFFER_SIZE;
                             for (int i = 0; i < blockCount; i++)
                             {
-                                readLength = decrypt.Read(buffer, 0, buffer.Length);
+                                readLength = ReadBlock(decrypt, buffer, buffer.Length);
                                 outfs.Write(buffer, 0, readLength);
                                 hasher.Write(buffer, 0, readLength);
                                 count += readLength;
                             }
                             if (restLength > 0)
                             {
-                                readLength = decrypt.Read(buffer, 0, (int)restLength);
+                                readLength = ReadBlock(decrypt, buffer, (int)restLength);
                                 outfs.Write(buffer, 0, readLength);
                                 hasher.Write(buffer, 0, readLength);
                                 count += readLength;
@@ -166,7 +166,7 @@ namespace Mivinex.OfflineLesson.PackLib
                             outfs.Close();
                             byte[] compareHash = hashAlg.Hash;
                             byte[] existingHash = new byte[hashAlg.HashSize / 8]; //以字节为单位
-                            readLength = decrypt.Read(existingHash, 0, existingHash.Length);
+                            readLength = ReadBlock(decrypt, existingHash, existingHash.Length);
                             if (existingHash.Length != readLength || !CheckByteArrays(existingHash, compareHash))
                             {
                                 throw new CryptoHelpException("文件被破坏");
@@ -182,6 +182,20 @@ namespace Mivinex.OfflineLesson.PackLib
         }
 
         /// <summary>
+        /// 读满 length 个字节，流结束时返回实际读到的字节数
+        /// </summary>
+        private static int ReadBlock(Stream stream, byte[] buffer, int length)
+        {
+            int total = 0;
+            int readLength;
+            while (total < length && (readLength = stream.Read(buffer, total, length - total)) > 0)
+            {
+                total += readLength;
+            }
+            return total;
+        }
+
+        /// <summary>
         /// 文件名加密处理
         /// </summary>
         /// <param name="strText"></param>
@@ -189,9 +203,10 @@ namespace Mivinex.OfflineLesson.PackLib
         public static string Encrypt(string strText)
         {
             string iStr = "";
-            for (int i = 1; i <= (Strings.Len(strText)); i++)
+            byte[] bytes = Encoding.UTF8.GetBytes(strText);
+            for (int i = 1; i <= bytes.Length; i++)
             {
-                int m = Strings.Asc(Strings.Mid(strText, i, 1)) + 200 + 7 * i;
+                int m = (bytes[i - 1] + 200 + 7 * i) % 1000;
                 iStr = iStr + Strings.Format(m, "000");
             }
             return iStr;
@@ -204,18 +219,18 @@ namespace Mivinex.OfflineLesson.PackLib
         /// <returns></returns>
         public static string Decrypt(string strText)
         {
-            string sOuttext = "";
             if (Strings.Len(strText) % 3 != 0)
             {
                 return null;
             }
+            byte[] bytes = new byte[Strings.Len(strText) / 3];
             int i = 0;
-            for (i = 1; i <= (Strings.Len(strText) / 3); i++)
+            for (i = 1; i <= bytes.Length; i++)
             {
                 int iiccode = Convert.ToInt32(Conversion.Int(Strings.Mid(strText, ((i - 1) * 3) + 1, 3))) - 200 - 7 * i;
-                sOuttext = sOuttext + Strings.Chr(iiccode);
+                bytes[i - 1] = (byte)((iiccode % 1000 + 1000) % 1000);
             }
-            string Decrypt = sOuttext;
+            string Decrypt = Encoding.UTF8.GetString(bytes);
             return Decrypt;
         }
 

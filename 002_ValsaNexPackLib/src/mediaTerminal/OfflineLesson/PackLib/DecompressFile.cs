@@ -165,7 +165,7 @@ namespace Mivinex.OfflineLesson.PackLib
                 tl.Handout.Comment = title.TitleName;
                 tl.Handout.FilePath = title.Path == null ? string.Empty : title.Path;
                 tl.Handout.FileName = title.TitleName;
-                tl.Handout.Type = GetEnumByFileName(title.Path.ToLower());
+                tl.Handout.Type = GetEnumByFileName(tl.Handout.FilePath.ToLower());
 
                 tl.Flag = i; //标志此项为第几个元素
                 ls_time.Add(tl);
@@ -218,7 +218,7 @@ namespace Mivinex.OfflineLesson.PackLib
             string sublastname = fi.Extension;
             BaseMedia media;
             MediaFile mediaFile = null;
-            switch (sublastname)
+            switch (sublastname.ToLower())
             {
                 case ".edu":
                     {

@@ -41,7 +41,11 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                                     break;
                                 }
                             }
-                            string tempFilename = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + tempListAndExt[j];
+                            if (j == tempListAndExt.Length)
+                            {
+                                continue;
+                            }
+                            string tempFilename = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + Path.GetFileName(tempListAndExt[j]);
                             if (File.Exists(tempFilename))
                             {
                                 File.Delete(tempFilename);
@@ -99,11 +103,11 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                         {
                             Directory.CreateDirectory(imgPath);
                         }
-                        file = imgPath + realHeaderFileName;
+                        file = imgPath + Path.GetFileName(realHeaderFileName);
                     }
                     if (CheckJsFile(realHeaderFileName))
                     {
-                        file = Path.GetTempPath() + realHeaderFileName;
+                        file = Path.GetTempPath() + Path.GetFileName(realHeaderFileName);
                     }
                     long length = CalFileLength(header);
                     byte[] buffer = new byte[length];
@@ -142,7 +146,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
         {
             if (!string.IsNullOrEmpty(fileName))
             {
-                var filtrate = fileName.ToLower().EndsWith(".jpg") || fileName.ToLower().EndsWith(".jepg") || fileName.ToLower().EndsWith(".gif") || fileName.ToLower().EndsWith(".png");
+                var filtrate = fileName.ToLower().EndsWith(".jpg") || fileName.ToLower().EndsWith(".jpeg") || fileName.ToLower().EndsWith(".gif") || fileName.ToLower().EndsWith(".png");
                 return filtrate;
             }
             return false;
