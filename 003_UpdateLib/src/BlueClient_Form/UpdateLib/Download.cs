@@ -163,7 +163,12 @@ namespace Mivinex.OfflineLesson.UpdateLib
             }
             catch (Exception ex)
             {
-                MessageBoxEx.Show(this, ex.Message, @"提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                this.Invoke(
+                            new DownloadDelegate(
+                                () =>
+                                MessageBoxEx.Show(this, ex.Message, @"提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
+
+                this.Stop();
             }
         }
 
@@ -232,6 +237,12 @@ namespace Mivinex.OfflineLesson.UpdateLib
         /// </param>
         private void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
+            // 窗体关闭后不再显示进度
+            if (!this.IsHandleCreated)
+            {
+                return;
+            }
+
             this.Invoke(
                         new DownloadDelegate(
                             () =>
@@ -327,6 +338,11 @@ namespace Mivinex.OfflineLesson.UpdateLib
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
+            }
+
+            if (disposing)
+            {
+                this._clientDownload.Dispose();
             }
 
             base.Dispose(disposing);
