@@ -170,7 +170,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             splitContainer1.FixedPanel = FixedPanel.Panel1;
             splitContainer2.FixedPanel = FixedPanel.Panel1;
 
-            uxLabelItemTimeShow.Text = DateTime.Now.ToString("yyyy年MM月dd日 hh:mm:ss");
+            uxLabelItemTimeShow.Text = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
 
             superTabItem2.Visible = false;
 
@@ -225,7 +225,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            uxLabelItemTimeShow.Text = System.DateTime.Now.ToString("yyyy年MM月dd日 hh:mm:ss");
+            uxLabelItemTimeShow.Text = System.DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
         }
 
         /// <summary>
@@ -352,6 +352,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
                     _packageInfo = packageInfo;
                     LoadTimelines();
                     UxVlcControl.Play(Media);
+                    cmbBoxPlayRate.Enabled = true;
                     InitListView(packageInfo);
                     splitContainer1.Panel2.Controls.Clear();
                     LoadViewer(handout);
@@ -444,7 +445,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             else
             {
                 string filePath = handout.FilePath.Split('#')[0];
-                if ((String.IsNullOrEmpty(filePath)) && (!File.Exists(filePath)))
+                if ((String.IsNullOrEmpty(filePath)) || (!File.Exists(filePath)))
                 {
                     return;
                 }
@@ -465,6 +466,12 @@ namespace Mivinex.OfflineLesson.OPlayer {
         private void AddViewer(Handout handout)
         {
             UserControl control = null;
+
+            // 讲义在 HTML 和 PDF 之间切换时，换成对应的浏览器
+            if (splitContainer1.Panel2.Controls.Count > 0 && (splitContainer1.Panel2.Controls[0] is HtmlViewer ? handout.Type == 0 : handout.Type == 1))
+            {
+                splitContainer1.Panel2.Controls.Clear();
+            }
 
             if (splitContainer1.Panel2.Controls.Count <= 0)
             {
@@ -609,6 +616,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
                 if (start >= 1)
                 {
+                    index++;
                     continue;
                 }
 
@@ -925,7 +933,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             }
             else
             {
-                LessonError();
+                Invoke((PlayDelegate)LessonError);
             }
         }
 
@@ -1027,8 +1035,10 @@ namespace Mivinex.OfflineLesson.OPlayer {
         {
             try
             {
-                var helpForm = new HelpForm();
-                helpForm.ShowDialog(this);
+                using (var helpForm = new HelpForm())
+                {
+                    helpForm.ShowDialog(this);
+                }
             }
             catch (Exception ex)
             {
@@ -1109,6 +1119,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
                         _lessonThread = new Thread(OpenLesson) {Name = "ActiveXThread", IsBackground = true};
                         _lessonThread.Start(packageFile);
                         _loadingForm.ShowDialog(this);
+                        _loadingForm.Dispose();
                     }
                     catch (Exception ex)
                     {

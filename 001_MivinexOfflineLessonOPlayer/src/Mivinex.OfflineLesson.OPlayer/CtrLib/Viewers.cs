@@ -72,8 +72,9 @@ namespace Mivinex.OfflineLesson.CtrLib.Viewer
             {
                 throw new InvalidOperationException("无法打开 PDF 讲义：" + error);
             }
-            foreach (Control page in this._pagesPanel.Controls.Cast<Control>().ToArray())
+            foreach (PictureBox page in this._pagesPanel.Controls.Cast<PictureBox>().ToArray())
             {
+                page.Image.Dispose();
                 page.Dispose();
             }
             this._pagesPanel.Controls.Clear();

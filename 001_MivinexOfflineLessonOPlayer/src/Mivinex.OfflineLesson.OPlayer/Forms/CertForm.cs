@@ -95,8 +95,10 @@ namespace Mivinex.OfflineLesson.OPlayer.Forms
 
         private void XButtonHelpClick(object sender, EventArgs e)
         {
-            HelpForm helpForm = new HelpForm();
-            helpForm.ShowDialog(this);
+            using (HelpForm helpForm = new HelpForm())
+            {
+                helpForm.ShowDialog(this);
+            }
         }
 
         private void CertFormLoad(object sender, EventArgs e)
