@@ -27,6 +27,8 @@ namespace OfflineLesson.Tests
         public PlayerTests()
         {
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+            // mono 的打开文件框在上次的目录不存在时回到桌面目录，桌面目录也不存在时弹出消息框
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Ui.Messages.Clear();
             Ui.OnDialog = f => { if (!_dialogs.Contains(f.GetType().Name)) _dialogs.Add(f.GetType().Name); };
             _form = new PlayForm { Size = new Size(1260, 780) };
