@@ -227,24 +227,23 @@ namespace Mivinex.OfflineLesson.PackLib
             int i = 0;
             for (i = 1; i <= bytes.Length; i++)
             {
-                int iiccode = Convert.ToInt32(Conversion.Int(Strings.Mid(strText, ((i - 1) * 3) + 1, 3))) - 200 - 7 * i;
-                bytes[i - 1] = (byte)((iiccode % 1000 + 1000) % 1000);
+                int code = Convert.ToInt32(Conversion.Int(Strings.Mid(strText, ((i - 1) * 3) + 1, 3))) - 200 - 7 * i;
+                bytes[i - 1] = (byte)((code % 1000 + 1000) % 1000);
             }
-            string Decrypt = Encoding.UTF8.GetString(bytes);
-            return Decrypt;
+            return Encoding.UTF8.GetString(bytes);
         }
 
         /// <summary>
         /// 文件大小加密
         /// </summary>
-        /// <param name="iStr">长度</param>
+        /// <param name="length">长度</param>
         /// <returns></returns>
-        public static double EnCode(double iStr)
+        public static double EnCode(double length)
         {
             int i;
             //取0到9的随机数，此随机数是要添加到长度中的第一个数值
             double n = Conversion.Int(9 * VBMath.Rnd() + 1);
-            double m = Convert.ToDouble((iStr * n).ToString(CultureInfo.InvariantCulture) + n.ToString(CultureInfo.InvariantCulture));
+            double m = Convert.ToDouble((length * n).ToString(CultureInfo.InvariantCulture) + n.ToString(CultureInfo.InvariantCulture));
             int iLen = Strings.Len(Convert.ToString(m));
             //这里第1次可取随机数，第一次是要添加到长度中的第一位的。。
             //第2－5次是添加到长度中的第2到第5个数值，或者第2到第14次是添加到长度中的第2到第14个数值
@@ -261,11 +260,11 @@ namespace Mivinex.OfflineLesson.PackLib
         /// <summary>
         /// 文件大小解密
         /// </summary>
-        /// <param name="iStr">长度字符串</param>
+        /// <param name="encodedLength">长度字符串</param>
         /// <returns></returns>
-        public static double DeCode(double iStr)
+        public static double DeCode(double encodedLength)
         {
-            string m = Convert.ToString(iStr);
+            string m = Convert.ToString(encodedLength);
             int j = Convert.ToInt32(Strings.Right(m, 2));
             m = Strings.Mid(m, 1, j);
             double k = Convert.ToInt32(Conversion.Int(Strings.Right(m, 1)));

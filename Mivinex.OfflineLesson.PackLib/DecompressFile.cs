@@ -159,7 +159,7 @@ namespace Mivinex.OfflineLesson.PackLib
 
                 tl.Comment =title.TitleName;
 
-                tl.Position = new TimeSpan((long)((mediaFile.TitleList[i].Time*10000000)));
+                tl.Position = new TimeSpan((long)(title.Time * TimeSpan.TicksPerSecond));
 
                 tl.Handout = new Handout();
                 tl.Handout.Comment = title.TitleName;
@@ -179,7 +179,7 @@ namespace Mivinex.OfflineLesson.PackLib
                 ,
                 Comment = "mivinex",
                 Size = 1024000,
-                FileName = mediaFile.FileName.ToString(CultureInfo.InvariantCulture)
+                FileName = mediaFile.FileName
                 ,Type = 1
                 ,TimelineList = ls_time
             };
@@ -215,10 +215,10 @@ namespace Mivinex.OfflineLesson.PackLib
             Cert m_Cert = Certificate.GetCert(_strCertFile, _strSystemFile);
             _isCert = true;
             FileInfo fi = new FileInfo(path);
-            string sublastname = fi.Extension;
+            string extension = fi.Extension;
             BaseMedia media;
             MediaFile mediaFile = null;
-            switch (sublastname.ToLower())
+            switch (extension.ToLower())
             {
                 case ".edu":
                     {

@@ -25,9 +25,9 @@ namespace Mivinex.OfflineLesson.PackLib
         {
             if (!Directory.Exists(TempPath))
                 return false;
-            var dllFilters = new List<string>(Directory.GetFiles(TempPath.ToString(CultureInfo.InvariantCulture), "*" + TempFilePath.Spechars + "*"));
-            if(dllFilters.Count >0){
-                foreach(string fileName in dllFilters)
+            var tempFiles = new List<string>(Directory.GetFiles(TempPath, "*" + TempFilePath.Spechars + "*"));
+            if(tempFiles.Count >0){
+                foreach(string fileName in tempFiles)
                 {
                     if(File.Exists(fileName))
                     {

@@ -98,7 +98,7 @@ namespace Mivinex.OfflineLesson.PackLib
                 int curCount = 0;
                 while (totalCount < length)
                 {
-                    if (length - totalCount < 1024)
+                    if (length - totalCount < BLOCK)
                     {
                         curCount = inStream.Read(bufferByte, 0, (int)(length - totalCount));
                     }

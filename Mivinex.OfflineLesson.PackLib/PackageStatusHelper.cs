@@ -7,8 +7,7 @@ namespace Mivinex.OfflineLesson.PackLib
         public static PackageStatus GetErrorEnumByPackState(int errorCode)
         {
             PackageStatus result;
-            int i = errorCode;
-            switch (i)
+            switch (errorCode)
             {
                 case 2:
                     result = PackageStatus.DemoCerFailure;
@@ -41,8 +40,7 @@ namespace Mivinex.OfflineLesson.PackLib
         public static string GetErrorInfoByErrorCode(int errorCode)
         {
             string result;
-            int i = errorCode;
-            switch (i)
+            switch (errorCode)
             {
                 case 2:
                     result = "演示证书无法播放正式版课件，您需要开通课程后再到网站重新获得证书！";
@@ -77,19 +75,15 @@ namespace Mivinex.OfflineLesson.PackLib
 
         public static int CheckTypeByFileExpand(string filePath, string packagePath)
         {
-            VideoType videoType = VideoType.VideoOther;
-            bool flag = string.IsNullOrEmpty(filePath);
-            if (flag)
+            if (string.IsNullOrEmpty(filePath))
             {
                 return (int)VideoType.VideoOther;
             }
-            videoType = ((filePath.ToLower().EndsWith(".flv")) ? VideoType.Adobe_flash : VideoType.VideoOther);
-            bool flag2 = filePath.ToLower().EndsWith(".asf");
-            if (flag2)
+            VideoType videoType = filePath.ToLower().EndsWith(".flv") ? VideoType.Adobe_flash : VideoType.VideoOther;
+            if (filePath.ToLower().EndsWith(".asf"))
             {
                 string[] array = packagePath.ToLower().Split('\\');
-                bool flag3 = array[packagePath.ToLower().Split('\\').Length - 1][0].ToString(System.Globalization.CultureInfo.InvariantCulture).ToLower() == "h";
-                if (flag3)
+                if (array[array.Length - 1][0] == 'h')
                 {
                     videoType = VideoType.ASF_Old;
                 }
@@ -99,30 +93,26 @@ namespace Mivinex.OfflineLesson.PackLib
 
         public static int GetEnumByFileName(string path)
         {
-            bool flag = path == null || path.Length == 0;
             int result;
-            if (flag)
+            if (path == null || path.Length == 0)
             {
                 result = 0;
             }
             else
             {
-                bool flag2 = path.Contains("#") && path.Contains(".htm");
-                if (flag2)
+                if (path.Contains("#") && path.Contains(".htm"))
                 {
                     result = 1;
                 }
                 else
                 {
-                    bool flag3 = path.ToLower().EndsWith(".pdf");
-                    if (flag3)
+                    if (path.ToLower().EndsWith(".pdf"))
                     {
                         result = 0;
                     }
                     else
                     {
-                        bool flag4 = path.ToLower().EndsWith(".html");
-                        if (flag4)
+                        if (path.ToLower().EndsWith(".html"))
                         {
                             result = 1;
                         }

@@ -81,7 +81,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                 {
                     if (File.Exists(fileArr[i]))
                     {
-                        if (!CheckFileDeleteVlidate(i, fileArr))
+                        if (!CheckFileDeleteValidate(i, fileArr))
                         {
                             File.Delete(fileArr[i]);
                         }
@@ -173,7 +173,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                 {
                     if (File.Exists(fileArr[i]))
                     {
-                        if (!CheckFileDeleteVlidate(i, fileArr))
+                        if (!CheckFileDeleteValidate(i, fileArr))
                         {
                             File.Delete(fileArr[i]);
                         }
@@ -199,7 +199,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
         /// <param name="fileIndex"></param>
         /// <param name="existsFile"></param>
         /// <returns></returns>
-        private static bool CheckFileDeleteVlidate(int fileIndex, string[] existsFile)
+        private static bool CheckFileDeleteValidate(int fileIndex, string[] existsFile)
         {
             return existsFile[fileIndex].ToLower().EndsWith(".edu4") || existsFile[fileIndex].ToLower().EndsWith(".eduf") || existsFile[fileIndex].ToLower().EndsWith(".edu");
         }

@@ -30,8 +30,8 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                 {
                     if (File.Exists(tempList[i]))
                     {
-                        string savefilenaem = (TempFilePath.TempFileDirectory + tempList[i]).ToLower();
-                        if (CheckHtmlFileType(savefilenaem))
+                        string saveFileName = (TempFilePath.TempFileDirectory + tempList[i]).ToLower();
+                        if (CheckHtmlFileType(saveFileName))
                         {
                             int j = 0;
                             for (j = 0; j < tempListAndExt.Length; j++)
@@ -94,11 +94,11 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                     {
                         realHeaderFileName = realHeaderFileName.Split(new char[] { '?' })[0];
                     }
-                    var kengen = realHeaderFileName.Substring(realHeaderFileName.LastIndexOf('.')).Trim().ToUpper();
-                    var file = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + index + kengen;
+                    var extension = realHeaderFileName.Substring(realHeaderFileName.LastIndexOf('.')).Trim().ToUpper();
+                    var file = TempFilePath.TempFileDirectory + TempFilePath.Spechars + Rand.StrChar(4) + Rand.Str(5) + index + extension;
                     if (CheckFileIsImage(realHeaderFileName))
                     {
-                        string imgPath = Path.GetTempPath() + "images" + "\\";
+                        string imgPath = TempFilePath.TempFileDirectory + TempFilePath.ImgsDirectory + "\\";
                         if (!Directory.Exists(imgPath))
                         {
                             Directory.CreateDirectory(imgPath);
@@ -146,8 +146,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
         {
             if (!string.IsNullOrEmpty(fileName))
             {
-                var filtrate = fileName.ToLower().EndsWith(".jpg") || fileName.ToLower().EndsWith(".jpeg") || fileName.ToLower().EndsWith(".gif") || fileName.ToLower().EndsWith(".png");
-                return filtrate;
+                return fileName.ToLower().EndsWith(".jpg") || fileName.ToLower().EndsWith(".jpeg") || fileName.ToLower().EndsWith(".gif") || fileName.ToLower().EndsWith(".png");
             }
             return false;
         }

@@ -95,7 +95,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                         long filelength = 0;
                         if (bytesFileContent.Length > 0)
                         {
-                            filelength = (long)DESFileClass.EnCode(Convert.ToDouble(bytesFileContent.Length));
+                            filelength = (long)DESFileClass.EnCode(bytesFileContent.Length);
                         }
                         var fileName = DESFileClass.Encrypt(Path.GetFileName(filePaths[i]));
                         var header = new Header(fileName, filelength);
@@ -164,7 +164,7 @@ namespace Mivinex.OfflineLesson.PackLib.NewPack
                             long filelength = 0;
                             if (bytesFileContent.Length > 0)
                             {
-                                filelength = (long)DESFileClass.EnCode(Convert.ToDouble(bytesFileContent.Length));
+                                filelength = (long)DESFileClass.EnCode(bytesFileContent.Length);
                             }
                             var fileName = DESFileClass.Encrypt(Path.GetFileName(filePaths[i]));
                             var header = new Header(fileName, filelength);

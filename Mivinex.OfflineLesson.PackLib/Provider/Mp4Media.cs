@@ -56,7 +56,7 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
                 return null;
             }
             bool isHtmlCourseWare = false;
-            string[] resultFiles = Mivinex.OfflineLesson.PackLib.NewPack.Mp4VideoUnpack.Unpack(path, out isHtmlCourseWare);
+            string[] resultFiles = Mp4VideoUnpack.Unpack(path, out isHtmlCourseWare);
             if (resultFiles == null || resultFiles.Length == 0)
             {
                 return null;
