@@ -31,10 +31,10 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
         private const string IeErrorString = "请正确设置浏览器";
 
-        private Bitmap _screenSize100PBitmip;
-        private Bitmap _screenSize25PBitmip;
-        private Bitmap _screenSize50PBitmip;
-        private Bitmap _screenSize75PBitmip;
+        private Bitmap _screenSize100PBitmap;
+        private Bitmap _screenSize25PBitmap;
+        private Bitmap _screenSize50PBitmap;
+        private Bitmap _screenSize75PBitmap;
 
         private FullScreenForm _fullScreenForm;
 
@@ -141,20 +141,20 @@ namespace Mivinex.OfflineLesson.OPlayer {
         /// </summary>
         private void InitForm()
         {
-            _screenSize25PBitmip = Resources.screen_25_32x26;
-            _screenSize50PBitmip = Resources.screen_50_32x26;
-            _screenSize75PBitmip = Resources.screen_75_32x26;
-            _screenSize100PBitmip = Resources.screen_100_32x26;
+            _screenSize25PBitmap = Resources.screen_25_32x26;
+            _screenSize50PBitmap = Resources.screen_50_32x26;
+            _screenSize75PBitmap = Resources.screen_75_32x26;
+            _screenSize100PBitmap = Resources.screen_100_32x26;
 
             screenSizeDict = new Dictionary<Image, VideoScreenType>
                                  {
-                                     {_screenSize25PBitmip, VideoScreenType.VideoSizePercent25},
-                                     {_screenSize50PBitmip, VideoScreenType.VideoSizePercent50},
-                                     {_screenSize75PBitmip, VideoScreenType.VideoSizePercent75},
-                                     {_screenSize100PBitmip, VideoScreenType.VideoSizePercent100}
+                                     {_screenSize25PBitmap, VideoScreenType.VideoSizePercent25},
+                                     {_screenSize50PBitmap, VideoScreenType.VideoSizePercent50},
+                                     {_screenSize75PBitmap, VideoScreenType.VideoSizePercent75},
+                                     {_screenSize100PBitmap, VideoScreenType.VideoSizePercent100}
                                  };
 
-            uxButtonScreenSize.Image = _screenSize25PBitmip;
+            uxButtonScreenSize.Image = _screenSize25PBitmap;
 
             EnableGlass = false;
 
@@ -163,7 +163,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             uxButtonPlay.Image = Resources.Play32x32;
             buttonX3.Image = Resources.FastReverse32x32;
             buttonX1.Image = Resources._326_32x32;
-            uxButtonScreenSize.Image = _screenSize25PBitmip;
+            uxButtonScreenSize.Image = _screenSize25PBitmap;
 
             buttonX1.Visible = false;
             buttonX1.Enabled = false;
@@ -225,7 +225,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            uxLabelItemTimeShow.Text = System.DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
+            uxLabelItemTimeShow.Text = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm:ss");
         }
 
         /// <summary>
@@ -604,14 +604,14 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
             _timelineDict.Clear();
 
-            double duraion = _totalTimeSpan.TotalSeconds;
+            double duration = _totalTimeSpan.TotalSeconds;
 
             var timelineList = _packageInfo.LessonList[0].Video.TimelineList;
 
             int index = 0;
             foreach (VideoTimeline videoTimeline in timelineList)
             {
-                double start = videoTimeline.Position.TotalSeconds/duraion;
+                double start = videoTimeline.Position.TotalSeconds/duration;
                 TimeSpan startTimeSpan = videoTimeline.Position;
 
                 if (start >= 1)
@@ -625,9 +625,9 @@ namespace Mivinex.OfflineLesson.OPlayer {
 
                 if ((index + 1 <= (timelineList.Count - 1)))
                 {
-                    if (Math.Abs(timelineList[index + 1].Position.TotalSeconds - 0) > float.Epsilon)
+                    if (Math.Abs(timelineList[index + 1].Position.TotalSeconds) > float.Epsilon)
                     {
-                        end = timelineList[index + 1].Position.TotalSeconds/duraion;
+                        end = timelineList[index + 1].Position.TotalSeconds/duration;
                         endTimeSpan = timelineList[index + 1].Position;
                     }
                     else
@@ -724,19 +724,8 @@ namespace Mivinex.OfflineLesson.OPlayer {
                         var ticks = _totalTimeSpan.Ticks*(timelinePosition.Value.End - timelinePosition.Value.Start);
                         var timeline = _packageInfo.LessonList[0].Video.TimelineList[timelinePosition.Key];
                         _uxSuperTooltipPlayProcessBar.SetSuperTooltip(uxProgressBarPlay,
-                                                                      new SuperTooltipInfo("第" +
-                                                                                           (timelinePosition.Key + 1).
-                                                                                               ToString(System.
-                                                                                                            Globalization
-                                                                                                            .
-                                                                                                            CultureInfo
-                                                                                                            .
-                                                                                                            InvariantCulture) +
-                                                                                           "段落",
-                                                                                           "时长：" +
-                                                                                           new TimeSpan((long) (ticks)).
-                                                                                               ToString().
-                                                                                               Substring(0, 8),
+                                                                      new SuperTooltipInfo("第" + (timelinePosition.Key + 1).ToString(System.Globalization.CultureInfo.InvariantCulture) + "段落",
+                                                                                           "时长：" + new TimeSpan((long) ticks).ToString().Substring(0, 8),
                                                                                            "内容：" + timeline.Comment, null,
                                                                                            null, eTooltipColor.Green));
                     }
@@ -1082,8 +1071,8 @@ namespace Mivinex.OfflineLesson.OPlayer {
         /// <param name="e"></param>
         private void btnItemCopyright_Click(object sender, EventArgs e)
         {
-            var certForm = new CopyrightForm();
-            certForm.ShowDialog(this);
+            var copyrightForm = new CopyrightForm();
+            copyrightForm.ShowDialog(this);
         }
 
         /// <summary>
@@ -1135,7 +1124,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             Exit();
         }
 
-        private void BaseLessonFormFormClosed(object sender, FormClosedEventArgs e)
+        private void PlayFormFormClosed(object sender, FormClosedEventArgs e)
         {
             Exit();
         }
@@ -1209,14 +1198,14 @@ namespace Mivinex.OfflineLesson.OPlayer {
         /// </summary>
         private void UxVideoScreenSizeChanged()
         {
-            VideoScreenType currentSreenType;
+            VideoScreenType currentScreenType;
 
-            if (screenSizeDict.TryGetValue(uxButtonScreenSize.Image, out currentSreenType))
+            if (screenSizeDict.TryGetValue(uxButtonScreenSize.Image, out currentScreenType))
             {
-                switch (currentSreenType)
+                switch (currentScreenType)
                 {
                     case VideoScreenType.VideoSizePercent25:
-                        uxButtonScreenSize.Image = _screenSize50PBitmip;
+                        uxButtonScreenSize.Image = _screenSize50PBitmap;
                         uxButtonScreenSize.Tooltip = "全屏";
                         splitContainer1.SplitterDistance = AppInfo.VideoScreenWidthFor50Percent != -1 ? AppInfo.VideoScreenWidthFor50Percent : 800;
                         splitContainer2.SplitterDistance = AppInfo.VideoScreenHeightFor50Percent != -1 ? AppInfo.VideoScreenHeightFor50Percent : 564;
@@ -1226,7 +1215,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
                         if (panel2.Controls.Contains(UxVlcControl))
                         {
                             panel2.Controls.Remove(UxVlcControl);
-                            uxButtonScreenSize.Image = _screenSize100PBitmip;
+                            uxButtonScreenSize.Image = _screenSize100PBitmap;
 
                             if (null == _fullScreenForm)
                             {
@@ -1241,7 +1230,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
                             _fullScreenForm.ShowDialog();
                             panel2.Controls.Add(UxVlcControl);
                             UxVlcControl.Parent = panel2;
-                            uxButtonScreenSize.Image = _screenSize25PBitmip;
+                            uxButtonScreenSize.Image = _screenSize25PBitmap;
                             uxButtonScreenSize.Tooltip = "由25%调至50%";
                             splitContainer1.SplitterDistance = AppInfo.VideoScreenWidthFor25Percent != -1 ? AppInfo.VideoScreenWidthFor25Percent : 475;
                             splitContainer2.SplitterDistance = AppInfo.VideoScreenHeightFor25Percent != -1 ? AppInfo.VideoScreenHeightFor25Percent : 335;
@@ -1995,7 +1984,7 @@ namespace Mivinex.OfflineLesson.OPlayer {
             this.Name = "PlayForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "星辰课堂离线课件播放器6.1.0";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.BaseLessonFormFormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PlayFormFormClosed);
             this.Load += new System.EventHandler(this.PlayForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.bar1)).EndInit();
             this.uxPanelLesson.ResumeLayout(false);

@@ -283,7 +283,7 @@ namespace Mivinex.OfflineLesson.UpdateLib
         /// <param name="e">
         /// The e.
         /// </param>
-        private void UxButtonCancelClick1(object sender, EventArgs e)
+        private void UxButtonCancelClick(object sender, EventArgs e)
         {
             this._clientDownload.CancelAsync();
 
@@ -401,7 +401,7 @@ namespace Mivinex.OfflineLesson.UpdateLib
             this.uxButtonCancel.Style = eDotNetBarStyle.StyleManagerControlled;
             this.uxButtonCancel.TabIndex = 6;
             this.uxButtonCancel.Text = "取消";
-            this.uxButtonCancel.Click += this.UxButtonCancelClick1;
+            this.uxButtonCancel.Click += this.UxButtonCancelClick;
 
             // uxProgressBarDownload
             this.uxProgressBarDownload.BackgroundStyle.CornerType = eCornerType.Square;

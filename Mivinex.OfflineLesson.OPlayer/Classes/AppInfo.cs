@@ -9,9 +9,9 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         {
             get
             {
-                int icSTYPE;
-                int.TryParse(ConfigurationManager.AppSettings["Type"], out icSTYPE);
-                return icSTYPE;
+                int type;
+                int.TryParse(ConfigurationManager.AppSettings["Type"], out type);
+                return type;
             }
         }
 
@@ -19,9 +19,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         {
             get
             {
-                var sVersion = ConfigurationManager.AppSettings["Version"];
-                Version version = new Version(sVersion);
-                return version;
+                return new Version(ConfigurationManager.AppSettings["Version"]);
             }
         }
 
@@ -29,8 +27,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         {
             get
             {
-                string strUpgradeServer = ConfigurationManager.AppSettings["UpgradeServer"];
-                return strUpgradeServer;
+                return ConfigurationManager.AppSettings["UpgradeServer"];
             }
         }
 
@@ -38,8 +35,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         {
             get
             {
-                string strMiviNexERT = ConfigurationManager.AppSettings["mivinexert"];
-                return strMiviNexERT;
+                return ConfigurationManager.AppSettings["mivinexert"];
             }
         }
 
@@ -47,8 +43,7 @@ namespace Mivinex.OfflineLesson.OPlayer.Classes
         {
             get
             {
-                string strEng24OLERT = ConfigurationManager.AppSettings["eng24ert"];
-                return strEng24OLERT;
+                return ConfigurationManager.AppSettings["eng24ert"];
             }
         }
 

@@ -195,7 +195,7 @@ namespace Mivinex.OfflineLesson.PackLib.Provider
             if (File.Exists(asfVideoName))
             {
                 AsfMakerReader reader = new AsfMakerReader();
-                var result = new System.Collections.Generic.Dictionary<int, AsfMaker>();
+                var result = new Dictionary<int, AsfMaker>();
                 try
                 {
                     result = reader.Read(asfVideoName);
